@@ -580,10 +580,8 @@ public class GUIController : MonoBehaviour {
 	//put an object in use with the id of the object;
 	public void putAnObjInUse(int id)
 	{
-		// This loops over the player's inventory length but indexes itemsDB.items, so it assumes
-		// the database is at least that long.
 		int i=0;
-		for (;i<pl.inventory.Length;i++) 
+		for (;i<inv.itemsDB.items.Length;i++) 
 		{
 			if(inv.itemsDB.items[i].id==id)
 			{
@@ -594,7 +592,7 @@ public class GUIController : MonoBehaviour {
 			}
 		}
 		// An id that is not found, including -1, closes the GUI and restores time.
-		if(i==pl.inventory.Length)
+		if(i==inv.itemsDB.items.Length)
 		{
 			disableGUIView();
 		}
