@@ -95,7 +95,7 @@ public static class Scenes {
 		sound.AddComponent<AudioSource>();
 		AudioController audio = sound.AddComponent<AudioController>();
 		audio.loops = System.Array.ConvertAll(new string[] { "menu theme", "cell theme", "office theme", "second theme", "intro theme" }, name => new AudioClip(name));
-		audio.indexLoop = new int[] { -1, 0, -1, 1, 2, 3, 3, 4, 4, 0 };
+		audio.indexLoop = new int[] { -1, 0, 0, 1, 2, 3, 3, 4, 4, 0 };
 		audio.sfx = System.Array.ConvertAll(new string[] { "item picked", "door opens", "door closed", "gui opens", "error", "code ok", "laugh", "skid" }, name => new AudioClip(name));
 		gl.items = new PickableItemInventory[] { Item(5, "key", true), Item(7, "screwdriver", true), Item(9, "photo", false), Item(12, "level key", true),
 			Item(24, "green square", false), Item(27, "torch battery", true), Item(31, "fire beater", true), Item(34, "eggs", false), Item(38, "coins", true),
