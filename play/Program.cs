@@ -75,7 +75,10 @@ public static class Program {
 		output.WriteLine("scene " + Application.loadedLevelName + " (" + Application.loadedLevel + ")");
 		output.WriteLine("skybox " + (RenderSettings.skybox ? RenderSettings.skybox.name : "none"));
 		if (Camera.main) output.WriteLine("camera " + Camera.main.transform.rotation.eulerAngles + " fov " + Camera.main.fieldOfView.ToString("0.#"));
-		foreach (GameObject go in Host.ActiveObjects()) output.WriteLine("object " + go.name + " " + go.transform.position);
+		foreach (GameObject go in Host.ActiveObjects()) {
+			GUIText text = go.GetComponent<GUIText>();
+			output.WriteLine("object " + go.name + " " + go.transform.position + (text ? " \"" + text.text + "\"" : ""));
+		}
 		foreach (GuiCall call in Host.gui) output.WriteLine("gui " + call);
 	}
 }

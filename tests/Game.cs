@@ -31,4 +31,13 @@ public static class Game {
 	public static T Find<T>() where T : Object {
 		return (T)Object.FindObjectOfType(typeof(T));
 	}
+
+	public static string Last(string output) {
+		return output.Substring(output.LastIndexOf("scene "));
+	}
+
+	public static void Near(Vector3 expected, Quaternion actual) {
+		Quaternion q = Quaternion.Euler(expected);
+		Assert.InRange(System.Math.Abs(q.x * actual.x + q.y * actual.y + q.z * actual.z + q.w * actual.w), 0.9999f, 1.0001f);
+	}
 }

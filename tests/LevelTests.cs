@@ -20,17 +20,13 @@ public class LevelTests {
 		return script;
 	}
 
-	static string Last(string output) {
-		return output.Substring(output.LastIndexOf("scene "));
-	}
-
 	[Fact]
 	public void TappingAnItemAddsItPlaysObjOkShowsItsHintAndRemovesIt() {
 		string output = Office(Game.Tap(150, 300) + "wait 0.5\nscreen\n", "invPlayerLength\t1\nobjInInv_0\t9\n");
 		Assert.Contains("sound item picked\n", output);
 		Assert.Equal(new[] { 5, 9 }, Game.Find<Player>().inventory);
-		Assert.Contains("\"A key: it may open a door\"", Last(output));
-		Assert.DoesNotContain("object key (", Last(output));
+		Assert.Contains("\"A key: it may open a door\"", Game.Last(output));
+		Assert.DoesNotContain("object key (", Game.Last(output));
 		Assert.DoesNotContain("object photo (", output);
 	}
 
@@ -95,7 +91,7 @@ public class LevelTests {
 		Assert.Contains("sound error\n", output);
 		Assert.Contains("\"Not so lucky\"", output);
 		Assert.Contains("sound code ok\n", output);
-		Assert.Contains("\"The code seams the right one\"", Last(output));
+		Assert.Contains("\"The code seams the right one\"", Game.Last(output));
 		Assert.True(Game.Find<SecurityKeyboard>().isUnlocked());
 	}
 
@@ -115,7 +111,7 @@ public class LevelTests {
 		Assert.Contains("sound door closed\n", output);
 		Assert.Equal(1, output.Split("sound door closed").Length - 1);
 		Assert.Contains("\"It is locked\"", output);
-		Assert.Contains("\"The door needs a code\"", Last(output));
+		Assert.Contains("\"The door needs a code\"", Game.Last(output));
 		Assert.Equal("office", Application.loadedLevelName);
 		Assert.Equal("ufficio", RenderSettings.skybox.name);
 	}
@@ -136,7 +132,7 @@ public class LevelTests {
 	public void TheItemInUseOpensTheSkyboxDoorAndSwitchesTheRoom() {
 		string output = Office(UseKey + Game.Tap(150, 500) + "screen\n", Holding);
 		Assert.Equal("archivio", RenderSettings.skybox.name);
-		string room = Last(output);
+		string room = Game.Last(output);
 		Assert.Contains("object doorEnd (", room);
 		Assert.Contains("object doorNote (", room);
 		foreach (string gone in new[] { "doorArchive", "doorKeypad", "keypad", "key", "drawer", "lamp" }) Assert.DoesNotContain("object " + gone + " (", room);
@@ -204,7 +200,7 @@ public class LevelTests {
 	[Fact]
 	public void TappingCountsDownToCompletionWhichSwitchesObjectsShowsTheLabelAndRemovesTheObject() {
 		string output = Office(Game.Tap(450, 150) + "screen\n" + Game.Tap(450, 150) + "wait 0.5\nscreen\n");
-		string before = output.Substring(0, output.LastIndexOf("scene ")), after = Last(output);
+		string before = output.Substring(0, output.LastIndexOf("scene ")), after = Game.Last(output);
 		Assert.Contains("object drawer (", before);
 		Assert.DoesNotContain("object screwdriver (", before);
 		Assert.DoesNotContain("object drawer (", after);
