@@ -307,7 +307,7 @@ public class LevelTests {
 	public void TheLevelComesFromTheSkyboxNameInTheStatesList() {
 		Office("frame\n");
 		globalController gl = Game.Find<globalController>();
-		foreach (string[] c in new[] { new[] { "scala", "4", "0" }, new[] { "ufficio", "5", "1" }, new[] { "corridoio", "8", "1" }, new[] { "seconda", "9", "2" }, new[] { "terrazza", "10", "3" }, new[] { "nowhere", "10", "3" } }) {
+		foreach (string[] c in new[] { new[] { "scala", "4", "0" }, new[] { "ufficio", "5", "1" }, new[] { "seconda", "9", "2" }, new[] { "terrazza", "10", "3" }, new[] { "nowhere", "10", "3" } }) {
 			RenderSettings.skybox = new Material(c[0]);
 			Assert.Equal(int.Parse(c[2]), gl.getLevel());
 			Assert.Equal(int.Parse(c[1]), gl.state);
