@@ -27,6 +27,10 @@ public static class Scenes {
 		return System.Array.ConvertAll(names, name => new Material(name));
 	}
 
+	static AudioClip[] Clips(params string[] names) {
+		return System.Array.ConvertAll(names, name => new AudioClip(name));
+	}
+
 	static GUISkin Skin(string name) {
 		return new GUISkin { name = name };
 	}
@@ -94,9 +98,9 @@ public static class Scenes {
 		GameObject sound = new GameObject("AudioController");
 		sound.AddComponent<AudioSource>();
 		AudioController audio = sound.AddComponent<AudioController>();
-		audio.loops = System.Array.ConvertAll(new string[] { "menu theme", "cell theme", "office theme", "second theme", "intro theme" }, name => new AudioClip(name));
+		audio.loops = Clips("menu theme", "cell theme", "office theme", "second theme", "intro theme");
 		audio.indexLoop = new int[] { -1, 0, 0, 1, 2, 3, 3, 4, 4, 0 };
-		audio.sfx = System.Array.ConvertAll(new string[] { "item picked", "door opens", "door closed", "gui opens", "error", "code ok", "laugh", "skid" }, name => new AudioClip(name));
+		audio.sfx = Clips("item picked", "door opens", "door closed", "gui opens", "error", "code ok", "laugh", "skid");
 		gl.items = new PickableItemInventory[] { Item(5, "key", true), Item(7, "screwdriver", true), Item(9, "photo", false), Item(12, "level key", true),
 			Item(24, "green square", false), Item(27, "torch battery", true), Item(31, "fire beater", true), Item(34, "eggs", false), Item(38, "coins", true),
 			Item(49, "red box", false), Item(53, "level 4 key", true), Item(57, "card", true), Item(58, "arduino battery", true) };

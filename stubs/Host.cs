@@ -186,12 +186,15 @@ namespace UnityEngine {
 		}
 
 		internal static void Disable(GameObject go) {
-			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour b && b.enabledNow) {
-					b.enabledNow = false;
-					Call(b, "OnDisable", null, false);
-					StopCoroutines(b);
-				}
+			foreach (Component c in go.components.ToArray()) Disable(c);
+		}
+
+		static void Disable(Component c) {
+			if (c is MonoBehaviour b && b.enabledNow) {
+				b.enabledNow = false;
+				Call(b, "OnDisable", null, false);
+				StopCoroutines(b);
+			}
 		}
 
 		internal static void Destroy(Object o) {
@@ -202,11 +205,7 @@ namespace UnityEngine {
 			if (o.gone) return;
 			GameObject go = o as GameObject;
 			List<Component> parts = go != null ? new List<Component>(go.components) : new List<Component> { (Component)o };
-			foreach (Component c in parts)
-				if (c is MonoBehaviour b && b.enabledNow) {
-					b.enabledNow = false;
-					Call(b, "OnDisable", null, false);
-				}
+			foreach (Component c in parts) Disable(c);
 			foreach (Component c in parts)
 				if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy", null, false);
 			foreach (Component c in parts) {
