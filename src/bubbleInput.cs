@@ -148,7 +148,7 @@ public class bubbleInput : MonoBehaviour
                     {
                         camera.fieldOfView = limitZoomIn;
                     }
-                    else if (tileSize > limitZoomOut)
+                    else if (tileSize >= limitZoomOut)
                     {
                         camera.fieldOfView = limitZoomOut;
                     }

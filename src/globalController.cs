@@ -150,7 +150,6 @@ public class globalController : MonoBehaviour {
 				// appended and nothing is overwritten. Player never holds duplicates, so the fixed
 				// tempInvLength bound is enough.
 				if(PlayerPrefs.GetInt("level")>level){
-					if(PlayerPrefs.HasKey("invPlayerLength"))
 					{	
 						int tempInvLength=PlayerPrefs.GetInt("invPlayerLength");
 						if(tempInvLength>100)

@@ -56,6 +56,7 @@ public class LookTests {
 		Assert.Equal(80, Pinch(300, 700, 10));
 		Host.Send("MainCamera", "enableInteraction", null);
 		Assert.Equal(72, Pinch(450, 550, 10), 3);
+		Assert.Equal(80, Pinch(490, 510, -10));
 	}
 
 	[Fact]

@@ -16,7 +16,9 @@ public class ProgressTests {
 	[Fact]
 	public void ItemsFromAReplayedLevelAreAppendedAndTheNextLaunchRestoresThem() {
 		string file = System.IO.Path.GetTempFileName();
-		Game.Run(Game.Row(500) + Game.Tap(300, 300) + "click 950 700\nframe 2\nclick 590 630\nframe 2\n", Game.Office + "invPlayerLength\t1\nobjInInv_0\t5\n", file);
+		string toMenu = "click 950 700\nframe 2\nclick 590 630\nframe 2\n";
+		Game.Run(Game.Row(500) + Game.Tap(150, 300) + toMenu, Game.Office, file);
+		Game.Run(Game.Row(500) + Game.Tap(300, 300) + toMenu, null, file);
 		Assert.Equal("menu", Application.loadedLevelName);
 		Game.Run("wait 1\n", null, file);
 		Assert.Equal(new[] { 5, 9 }, Game.Find<Player>().inventory);
