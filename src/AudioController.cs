@@ -99,6 +99,8 @@ public class AudioController : MonoBehaviour {
     {
         music = true;
         StartPlaying();
+        // A scene whose loop entry is -1 keeps the stopped clip: play it again.
+        if (indexLoop[Application.loadedLevel] == -1) audio.Play();
     }
 
 }

@@ -78,14 +78,15 @@ public class dragDrop : MonoBehaviour {
 				}
 			}
 		}
-		else if(touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled)
+		else if((touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled) && htMEid.ContainsKey(touch.fingerId) && !goNextLevelShot)
 		{
 			if(htMEid.ContainsKey(touch.fingerId))
 			{
 				htMEid.Remove(touch.fingerId);
 			}
 			
-			// A release within 0.5 s of the last Began that hit a menu element counts as a tap.
+			// A release within 0.5 s of the last Began that hit a menu element counts as a tap. Only
+			// fingers that began on one get here, and none after a tap has started the load.
 			if(Time.time-timeTap<0.5)
 			{
 				GUIController guiCont=(GUIController)FindObjectOfType(typeof(GUIController));

@@ -58,8 +58,8 @@ public class firstController : MonoBehaviour {
                 if (Physics.Raycast(ray, out hit))
                 {
                     // Tag "0" lights the room: it shows skybox 2 and moves the bars to their lit
-                    // poses. There is no state check, so it can run again.
-                    if(hit.collider.gameObject.tag == "0")
+                    // poses. It can run again until the grate breaks (state 5).
+                    if(hit.collider.gameObject.tag == "0" && state < 5)
                     {
                         state = 2;
                         bubble.changeSkybox(skyboxes[state]);
@@ -105,11 +105,11 @@ public class firstController : MonoBehaviour {
 				Guilima.text = distanzapercorsa.ToString();
 				
 				float kShooting = 0.001f;
-				// The new y-based value is written to the z axis. The running sum adds this
-				// position value, not the delta, and reaching below -50 sets state 5.
+				// The file follows the finger's y delta. The running sum adds the delta in pixels,
+				// and reaching below -50 sets state 5.
 				float yPos = lima.transform.position.y + touch.deltaPosition.y*kShooting;
-				distanzapercorsa = distanzapercorsa + yPos;
-				lima.transform.position = new Vector3(lima.transform.position.x,lima.transform.position.y,yPos);
+				distanzapercorsa = distanzapercorsa + touch.deltaPosition.y;
+				lima.transform.position = new Vector3(lima.transform.position.x,yPos,lima.transform.position.z);
 				if(distanzapercorsa < -50)
 				{
 					state = 5;

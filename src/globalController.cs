@@ -185,8 +185,7 @@ public class globalController : MonoBehaviour {
 				if(level==1 || level==2 || level==3 || level==4 || level==7|| level==8)
 				{
 					PlayerPrefs.SetInt("level",level);
-					// An empty inventory leaves the saved count and entries as they were.
-					if(pl.inventory.Length>0)
+					// An empty inventory saves a count of 0.
 					{
 						PlayerPrefs.SetInt("invPlayerLength",pl.inventory.Length);
 						for(int i=0;i<pl.inventory.Length;i++)

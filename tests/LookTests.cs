@@ -126,20 +126,21 @@ public class FirstLevelTests {
 	[Fact]
 	public void ShakingFreesTheHandsThenTheRoomIsLitTheGrateFiledAndTagOneLeads() {
 		string output = Game.Run(Game.Row(600) + "screen\naccel 1.2 0.9 0\nwait 2\naccel 0 0 -1\nwait 2.5\nscreen\n" + Game.Tap(900, 500) + Game.Tap(200, 120)
-			+ "wait 2.5\n" + Drag(6) + "screen\n" + Game.Tap(750, 150) + "wait 2\nscreen\n", First);
+			+ "wait 2.5\n" + Drag(6) + "screen\n" + Drag(5) + "screen\n" + Game.Tap(750, 150) + "wait 2\n" + Game.Tap(900, 500) + "wait 2\nscreen\n", First);
 		string[] screens = output.Split("scene first");
 		Assert.Contains("gui label [64 676 896 28] \"\" blank background (0.5, 0, 0, 1)", screens[1]);
 		Assert.Contains("object maniLegate", screens[1]);
 		Assert.Contains("vibrate\n", screens[1]);
 		Assert.DoesNotContain("object maniLegate", screens[2]);
 		Assert.True(Host.Find("maniLight").GetComponent<Light>().intensity <= 0);
-		Assert.Contains("skybox cella illuminata", screens[3]);
-		Assert.Contains("object lima (400.0, -10.0, -10.0)", screens[3]);
-		Assert.Contains("object Guilima (0.0, 0.0, 0.0) \"grata distrutta\"", screens[3]);
-		Assert.DoesNotContain("object grata (", screens[3]);
-		Assert.Contains("skybox sottoscala\ncamera (0.0, 180.0, 270.0) fov 66", screens[4]);
-		Assert.DoesNotContain("object sbarra (", screens[4]);
-		Assert.DoesNotContain("object passaggio (", screens[4]);
+		Assert.Contains("object grata (", screens[3]);
+		Assert.Contains("skybox cella illuminata", screens[4]);
+		Assert.Contains("object lima (400.0, -10.1, 0.0)", screens[4]);
+		Assert.Contains("object Guilima (0.0, 0.0, 0.0) \"grata distrutta\"", screens[4]);
+		Assert.DoesNotContain("object grata (", screens[4]);
+		Assert.Contains("skybox sottoscala\ncamera (0.0, 180.0, 270.0) fov 66", screens[5]);
+		Assert.DoesNotContain("object sbarra (", screens[5]);
+		Assert.DoesNotContain("object passaggio (", screens[5]);
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class ProgressTests {
 	}
 
 	[Fact]
-	public void ALevelLoadStoresLevelAndInventoryButOptionsAndAnEmptyInventoryDoNot() {
+	public void ALevelLoadStoresLevelAndInventoryEvenWhenEmptyButOptionsDoNot() {
 		Game.Run("wait 1\n");
 		Player pl = Game.Find<Player>();
 		pl.addItemToInventory(7);
@@ -47,7 +47,7 @@ public class ProgressTests {
 		Application.LoadLevel("second");
 		Host.Frame();
 		Assert.Equal(3, PlayerPrefs.GetInt("level"));
-		Assert.Equal(2, PlayerPrefs.GetInt("invPlayerLength"));
+		Assert.Equal(0, PlayerPrefs.GetInt("invPlayerLength"));
 	}
 }
 
