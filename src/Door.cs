@@ -227,14 +227,14 @@ public class Door : MonoBehaviour {
 		int countActive=0;
 		foreach(GameObject go in objToDisactivate)	
 		{
-			if((GameObject)go!=(GameObject)null)
+			if(go!=null)
 			{
 				go.active=false;			
 			}
 		}	
 		foreach(GameObject go in objToActivate)	
 		{
-			if((GameObject)go!=(GameObject)null)
+			if(go!=null)
 			{countActive++;
 				go.active=true;
 			}

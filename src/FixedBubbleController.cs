@@ -36,7 +36,7 @@ public class FixedBubbleController : MonoBehaviour {
         }
 
         // Yaw stays fixed at offset.
-        Vector3 quatVector = new Vector3(x, (float)offset, 0);
+        Vector3 quatVector = new Vector3(x, offset, 0);
         Quaternion newRot = Quaternion.Euler(quatVector);
         // Each frame moves 5% of the way to the target, so the speed depends on the frame rate.
         transform.rotation = Quaternion.Lerp(transform.rotation, newRot, smooth);

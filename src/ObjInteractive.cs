@@ -114,14 +114,14 @@ public class ObjInteractive : MonoBehaviour {
 		if(objToDisactivate.Length>0)
 		foreach(GameObject go in objToDisactivate)	
 		{
-			if((bool)go)
+			if(go)
 			{
 				go.active=false;			
 			}
 		}	
 		foreach(GameObject go in objToActivate)	
 		{
-			if((bool)go)
+			if(go)
 			{
 				go.active=true;
 			}

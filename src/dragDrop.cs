@@ -109,7 +109,7 @@ public class dragDrop : MonoBehaviour {
 		goNextLevelShot=true;
 		yield return new WaitForSeconds(2);
 		// Waits 2 s to match the wait image, then loads the scene of the last element touched.
-		if((MenuElement)menuElement.GetComponent("MenuElement"))
+		if(menuElement.GetComponent("MenuElement"))
 		{
 			MenuElement me=(MenuElement)menuElement.GetComponent("MenuElement");
 			me.loadLevelFromMenu();
