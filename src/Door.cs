@@ -53,15 +53,15 @@ public class Door : MonoBehaviour {
 			{
 				objToDisactivate[i+doors.Length]=pis[i].gameObject;
 			}
-			int g=doors.Length+pis.Length;
+			int offset=doors.Length+pis.Length;
 			for(int i=0;i<sks.Length;i++)
 			{
-				objToDisactivate[i+g]=sks[i].gameObject;
+				objToDisactivate[i+offset]=sks[i].gameObject;
 			}
-			g=doors.Length+pis.Length+sks.Length;
+			offset=doors.Length+pis.Length+sks.Length;
 			for(int i=0;i<gos.Length;i++)
 			{
-				objToDisactivate[i+g]=gos[i];
+				objToDisactivate[i+offset]=gos[i];
 			}
 		}
 	}

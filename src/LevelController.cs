@@ -80,23 +80,23 @@ public class LevelController : MonoBehaviour {
 		if(guiC.activElement!=1&guiC.activElement!=4&guiC.activElement!=5&guiC.activElement!=6&guiC.activElement!=7&guiC.activElement!=8)
 		{
 			//if a touch will be give to the objects then:
-			foreach (Touch i in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{
 				//when the screen has begun to be catched
-				if(i.phase==TouchPhase.Began)
+				if(touch.phase==TouchPhase.Began)
 				{
 						//the ray has shot to the plane in the point of touched point in the screen
-						Ray r=Camera.main.ScreenPointToRay(i.position);
+						Ray ray=Camera.main.ScreenPointToRay(touch.position);
 						// Only the first collider hit counts, and each touch is handled in the
 						// Began phase only.
-						RaycastHit rH;
+						RaycastHit hit;
 						//collider!=null
-						if(Physics.Raycast(r,out rH))
+						if(Physics.Raycast(ray,out hit))
 						{
 							
 							
 							//skipping until the rigth object is found
-							GameObject go= rH.collider.gameObject;
+							GameObject go= hit.collider.gameObject;
 								//pickableItem
 								if(go.GetComponent("PickableItem"))
 								{

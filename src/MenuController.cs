@@ -25,7 +25,7 @@ public class MenuController : MonoBehaviour {
 	void Start () 
 	{
 		// Fetched before the branch so that both scenes set the GUI to the menu.
-		GUIController ghj=(GUIController)FindObjectOfType(typeof(GUIController));
+		guiC=(GUIController)FindObjectOfType(typeof(GUIController));
 		
 		//to fix bug of application.load
 		//use only when the normal level is showned
@@ -53,7 +53,7 @@ public class MenuController : MonoBehaviour {
 			//take the global controller
 			gl=(globalController)FindObjectOfType(typeof(globalController));	
 		}
-		ghj.setActiveGUI("menu");
+		guiC.setActiveGUI("menu");
 	}
 	//SBLOCCO INTERO SCHEMA
 	void Update(){

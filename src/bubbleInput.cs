@@ -53,11 +53,11 @@ public class bubbleInput : MonoBehaviour
             if (gl.getPreferTouch())
             {
                 frecceGUI = true;
-                float x = gameObject.transform.rotation.eulerAngles.y;
+                float yaw = gameObject.transform.rotation.eulerAngles.y;
                 // This is the pitch from the accelerometer. With orientation -1 and acceleration.x
                 // 0.5, it gives (90 + 45) * -1 = -135. The sign of acceleration.z then flips it.
-                float z = ((90 - (orientation * ((Input.acceleration.x) * 90)) ) * (-1)* Mathf.Sign(Input.acceleration.z));
-                Vector3 quaterVector = new Vector3(z, x, 0);
+                float pitch = ((90 - (orientation * ((Input.acceleration.x) * 90)) ) * (-1)* Mathf.Sign(Input.acceleration.z));
+                Vector3 quaterVector = new Vector3(pitch, yaw, 0);
                 Quaternion newRot = Quaternion.Euler(quaterVector);
                 // Yaw keeps the current value so that the edge touches below can steer it. The
                 // lerp factor scales with frame time.
@@ -65,23 +65,23 @@ public class bubbleInput : MonoBehaviour
 
                 if (Input.touchCount == 1)
                 {
-                    int x3 = (int) Input.GetTouch(0).position.x;
-                    int y2 = (int) Input.GetTouch(0).position.y;
+                    int touchX = (int) Input.GetTouch(0).position.x;
+                    int touchY = (int) Input.GetTouch(0).position.y;
 
-                    int leftModLimit = Screen.width - (Screen.width/5);
+                    int rightLimit = Screen.width - (Screen.width/5);
                    
                     // Only touches in the outer fifth of the width on either side count.
-                    if (x3 > leftModLimit || x3 < (Screen.width / 5))
+                    if (touchX > rightLimit || touchX < (Screen.width / 5))
                     {
                         // Touch y starts at the bottom, so the bottom eighth of the screen is
                         // ignored.
-                        if (y2 > Screen.height / 8)
+                        if (touchY > Screen.height / 8)
                         {
                             // This maps the touch to -1..1. With width 1000, a touch at 950 gives
                             // 0.9 and turns 1.8 degrees right per frame. A touch at 50 turns 1.8
                             // degrees left.
-                            float x2 = (float) x3/((float) Screen.width/2) - 1;
-                            gameObject.transform.Rotate(new Vector3(0, x2*2, 0));
+                            float turn = (float) touchX/((float) Screen.width/2) - 1;
+                            gameObject.transform.Rotate(new Vector3(0, turn*2, 0));
                         }
                     }
                 }
@@ -123,32 +123,32 @@ public class bubbleInput : MonoBehaviour
 
                 Vector3 v0 = delta0.normalized;
                 Vector3 v1 = delta1.normalized;
-                float dottProd = Vector3.Dot(v0, v1);
+                float dotProduct = Vector3.Dot(v0, v1);
 
 
 
 
                 // A pinch counts only when the two fingers move in near opposite directions (dot <
                 // -0.7).
-                if (dottProd < -0.7f)
+                if (dotProduct < -0.7f)
                 {
 
                     // Spreading the fingers lowers the field of view, which zooms in. A 50 px
                     // spread narrows it by 5 degrees.
                     float diff = f0f1Dist - lastf0f1Dist;
                     diff /= 10;
-                    float tileSize = camera.fieldOfView - diff;
+                    float fieldOfView = camera.fieldOfView - diff;
 
                     // Values at or past either limit are pinned to that limit.
-                    if (tileSize > limitZoomIn && tileSize < limitZoomOut)
+                    if (fieldOfView > limitZoomIn && fieldOfView < limitZoomOut)
                     {
-                        camera.fieldOfView = tileSize;
+                        camera.fieldOfView = fieldOfView;
                     }
-                    else if (tileSize <= limitZoomIn)
+                    else if (fieldOfView <= limitZoomIn)
                     {
                         camera.fieldOfView = limitZoomIn;
                     }
-                    else if (tileSize >= limitZoomOut)
+                    else if (fieldOfView >= limitZoomOut)
                     {
                         camera.fieldOfView = limitZoomOut;
                     }

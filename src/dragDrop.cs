@@ -65,16 +65,16 @@ public class dragDrop : MonoBehaviour {
 			if(htMEid.ContainsKey(touch.fingerId) && drag)
 			{
 				menuElement=(GameObject)htMEid[touch.fingerId];
-				float xx=menuElement.transform.position.x+touch.deltaPosition.x*speed;
-				float yy=menuElement.transform.position.y+touch.deltaPosition.y*speed;
+				float newX=menuElement.transform.position.x+touch.deltaPosition.x*speed;
+				float newY=menuElement.transform.position.y+touch.deltaPosition.y*speed;
 				
 				
 				
 				// deltaPosition is in pixels scaled by speed. A move that would leave x in
 				// (-125,125) or y in (-90,90) is dropped entirely rather than clamped.
-				if(xx>-125 && xx<125  && yy>-90 && yy<90)
+				if(newX>-125 && newX<125  && newY>-90 && newY<90)
 				{
-				menuElement.transform.position=new Vector3(xx,yy,menuElement.transform.position.z);				
+				menuElement.transform.position=new Vector3(newX,newY,menuElement.transform.position.z);				
 				}
 			}
 		}

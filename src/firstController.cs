@@ -104,10 +104,10 @@ public class firstController : MonoBehaviour {
 				
 				Guilima.text = distanzapercorsa.ToString();
 				
-				float kShooting = 0.001f;
+				float kFilingScale = 0.001f;
 				// The file follows the finger's y delta. The running sum adds the delta in pixels,
 				// and reaching below -50 sets state 5.
-				float yPos = lima.transform.position.y + touch.deltaPosition.y*kShooting;
+				float yPos = lima.transform.position.y + touch.deltaPosition.y*kFilingScale;
 				distanzapercorsa = distanzapercorsa + touch.deltaPosition.y;
 				lima.transform.position = new Vector3(lima.transform.position.x,yPos,lima.transform.position.z);
 				if(distanzapercorsa < -50)
@@ -219,11 +219,11 @@ public class firstController : MonoBehaviour {
 	        {
 	            GUI.backgroundColor = new Color(shakeControl / 100f, 0.5f, 0);
 	        }
-	        GUIStyle temp = new GUIStyle();
-	        temp.normal.background = nullImage;
+	        GUIStyle barStyle = new GUIStyle();
+	        barStyle.normal.background = nullImage;
 	
 	        barraManiLegate.width = fixedDimensionMani * (shakeControl / 100f);
-	        GUI.Label(barraManiLegate, "", temp);
+	        GUI.Label(barraManiLegate, "", barStyle);
 	    }
 
 	}

@@ -24,20 +24,20 @@ public class globalController : MonoBehaviour {
 		// reversed gyro. Any other value keeps the field defaults, which are the same as mode 2.
 		if(PlayerPrefs.HasKey("mode_gyro"))
 		{
-			int g=PlayerPrefs.GetInt("mode_gyro");
-			if(g==0)
+			int mode=PlayerPrefs.GetInt("mode_gyro");
+			if(mode==0)
 			{
 				setTouch(true);
 				setGyroReverse(false);
 				setGyro(false);		
 			}
-			if(g==1)
+			if(mode==1)
 			{
 				setTouch(false);
 				setGyroReverse(false);
 				setGyro(true);	
 			}
-			if(g==2)
+			if(mode==2)
 			{
 				setGyroReverse(true);
 				setTouch(false);
@@ -54,25 +54,25 @@ public class globalController : MonoBehaviour {
 		itemsDB=new ItemsDatabase(items);
 			if(PlayerPrefs.HasKey("invPlayerLength"))
 			{
-				int k=PlayerPrefs.GetInt("invPlayerLength");	
+				int savedLength=PlayerPrefs.GetInt("invPlayerLength");	
 				// A count above 100 is treated as corrupt and the inventory is left as it is. A
 				// count of 0 also leaves it unchanged.
-				if(k>100)
+				if(savedLength>100)
 				{
-					Debug.LogWarning("fatal error, inv length:"+k);
+					Debug.LogWarning("fatal error, inv length:"+savedLength);
 				}	
 				else
 				{			
-					int[] tempOINV=new int[k];
-					if(k>0)
+					int[] savedInventory=new int[savedLength];
+					if(savedLength>0)
 					{
-						for(int i=0;i<k;i++)
+						for(int i=0;i<savedLength;i++)
 						{
 						string tempString="objInInv_"+i;
-							tempOINV[i]=PlayerPrefs.GetInt(tempString);		
+							savedInventory[i]=PlayerPrefs.GetInt(tempString);		
 						
 						}
-						pl.inventory=tempOINV;
+						pl.inventory=savedInventory;
 					}		
 				}
 			}
@@ -116,15 +116,15 @@ public class globalController : MonoBehaviour {
 		if(RenderSettings.skybox!=null)
 		{		
 			string skyboxName=RenderSettings.skybox.name;
-			int o=0;
+			int index=0;
 			foreach(string s in statesList)
 			{
 				
 				if(skyboxName==s)
 				{
-						state=o; 	
+						state=index; 	
 				}
-				o++;
+				index++;
 			}
 		}
 		else
@@ -148,19 +148,19 @@ public class globalController : MonoBehaviour {
 			{
 				// When replaying an earlier level, current items missing from the saved list are
 				// appended and nothing is overwritten. Player never holds duplicates, so the fixed
-				// tempInvLength bound is enough.
+				// savedLength bound is enough.
 				if(PlayerPrefs.GetInt("level")>level){
 					{	
-						int tempInvLength=PlayerPrefs.GetInt("invPlayerLength");
-						if(tempInvLength>100)
+						int savedLength=PlayerPrefs.GetInt("invPlayerLength");
+						if(savedLength>100)
 						{
-							Debug.LogWarning("fatal error onlevelload gb lngt:"+tempInvLength);
+							Debug.LogWarning("fatal error onlevelload gb lngt:"+savedLength);
 							return;
 						}	
 							for(int i=0;i<pl.inventory.Length;i++)
 						{
 							bool cont=true;
-								for(int j=0;j<tempInvLength;j++)
+								for(int j=0;j<savedLength;j++)
 							{
 								string tempString="objInInv_"+j;
 									if(pl.inventory[i]==PlayerPrefs.GetInt(tempString))
@@ -170,10 +170,10 @@ public class globalController : MonoBehaviour {
 							}
 							if(cont)
 							{
-									int tempInvLength2=PlayerPrefs.GetInt("invPlayerLength");
-									tempInvLength2++;
-								PlayerPrefs.SetInt("invPlayerLength",tempInvLength2);
-									string strtemp2="objInInv_"+(tempInvLength2-1);
+									int newLength=PlayerPrefs.GetInt("invPlayerLength");
+									newLength++;
+								PlayerPrefs.SetInt("invPlayerLength",newLength);
+									string strtemp2="objInInv_"+(newLength-1);
 								PlayerPrefs.SetInt(strtemp2,pl.inventory[i]);
 								PlayerPrefs.Save();
 							}

@@ -22,8 +22,8 @@ public class introController : MonoBehaviour {
         // The starting lerp factor of 0.5 halves the gap to destPos on each GUI pass.
         controller=0.5f;
 		// A GUIController must exist in the scene, or the cast yields null and the call throws.
-		GUIController temp = (GUIController)FindObjectOfType(typeof(GUIController));
-		temp.setActiveGUI("menu");
+		GUIController guic = (GUIController)FindObjectOfType(typeof(GUIController));
+		guic.setActiveGUI("menu");
 	
 
         destPos = new Rect(-Screen.width, Screen.height - 150, Screen.width, 125);
