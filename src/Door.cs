@@ -224,7 +224,6 @@ public class Door : MonoBehaviour {
 	/// </summary>
 	public void activeObj()
 	{			
-		int countActive=0;
 		foreach(GameObject go in objToDisactivate)	
 		{
 			if(go!=null)
@@ -235,7 +234,7 @@ public class Door : MonoBehaviour {
 		foreach(GameObject go in objToActivate)	
 		{
 			if(go!=null)
-			{countActive++;
+			{
 				go.active=true;
 			}
 		}

@@ -68,8 +68,7 @@ public class globalController : MonoBehaviour {
 					{
 						for(int i=0;i<savedLength;i++)
 						{
-						string tempString="objInInv_"+i;
-							savedInventory[i]=PlayerPrefs.GetInt(tempString);		
+							savedInventory[i]=PlayerPrefs.GetInt("objInInv_"+i);		
 						
 						}
 						pl.inventory=savedInventory;
@@ -162,8 +161,7 @@ public class globalController : MonoBehaviour {
 							bool cont=true;
 								for(int j=0;j<savedLength;j++)
 							{
-								string tempString="objInInv_"+j;
-									if(pl.inventory[i]==PlayerPrefs.GetInt(tempString))
+									if(pl.inventory[i]==PlayerPrefs.GetInt("objInInv_"+j))
 								{
 									cont=false;
 								}
@@ -173,8 +171,7 @@ public class globalController : MonoBehaviour {
 									int newLength=PlayerPrefs.GetInt("invPlayerLength");
 									newLength++;
 								PlayerPrefs.SetInt("invPlayerLength",newLength);
-									string strtemp2="objInInv_"+(newLength-1);
-								PlayerPrefs.SetInt(strtemp2,pl.inventory[i]);
+								PlayerPrefs.SetInt("objInInv_"+(newLength-1),pl.inventory[i]);
 								PlayerPrefs.Save();
 							}
 						}
@@ -190,8 +187,7 @@ public class globalController : MonoBehaviour {
 						PlayerPrefs.SetInt("invPlayerLength",pl.inventory.Length);
 						for(int i=0;i<pl.inventory.Length;i++)
 						{
-							string tempString="objInInv_"+i;
-							PlayerPrefs.SetInt(tempString,pl.inventory[i]);
+							PlayerPrefs.SetInt("objInInv_"+i,pl.inventory[i]);
 						}
 					}
 				}
