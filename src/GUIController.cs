@@ -182,8 +182,8 @@ public class GUIController : MonoBehaviour {
 				//BACK HOME BUTTON
 				c=11;
 				// c=11 gives h=2, so the back button lands in column 3 of the bottom row.
-				h=Mathf.FloorToInt(c/4);
-				if(GUI.Button(new Rect(wd*(c-4*h+1)+wdb*(c-4*h),Screen.height-wd-ht,wdb,ht),back))
+				h=Mathf.FloorToInt(c/maxForLine);
+				if(GUI.Button(new Rect(wd*(c-maxForLine*h+1)+wdb*(c-maxForLine*h),Screen.height-wd-ht,wdb,ht),back))
 				{
 					//nothing of active
 					pl.setObjectInUse(-1);
@@ -194,7 +194,7 @@ public class GUIController : MonoBehaviour {
 				c=10;
 				// This reuses h from the back button, so with c=10 the menu button goes in column
 				// 2 of the same row.
-				if(GUI.Button(new Rect(wd*(c-4*h+1)+wdb*(c-4*h),Screen.height-wd-ht,wdb,ht),menu))
+				if(GUI.Button(new Rect(wd*(c-maxForLine*h+1)+wdb*(c-maxForLine*h),Screen.height-wd-ht,wdb,ht),menu))
 				{
 					//nothing is active
 					pl.setObjectInUse(-1);
