@@ -22,14 +22,7 @@ public class ItemsDatabase {
 			}
 		
 		}
-		if(pi==null)
-		{
-			return null;
-		}
-	else
-	{
-		return pi;		
-	}
+		return pi;
 	}
 
 }

@@ -62,13 +62,7 @@ public class Player : MonoBehaviour {
 	}
 	public void setObjectInUse(int id)
 	{
-		if(id==-1)
-		{
-			objectInUse=-1;
-		}
-		else{
-			objectInUse=id;
-		}
+		objectInUse=id;
 	}
 	/// <summary>
 	/// An id that is not held leaves the inventory unchanged. Otherwise a new array one element
