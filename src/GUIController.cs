@@ -24,7 +24,6 @@ public class GUIController : MonoBehaviour {
 	private Player pl;
 	//the skin for the inventary
 	public GUISkin skForInventary;
-	//the next two are wrot in the report
 	private globalController gl;
 	/// <summary>
 	/// Looked up in Start and used for every GUI sound, so an AudioController must exist in the
@@ -550,7 +549,6 @@ public class GUIController : MonoBehaviour {
 		}
 	}
 	//show the inventory to true when the icons is pressed
-	/*USING POLYMORPHISM*/
 	/*this is called by the pickable item class
 	* but i dont think so the player should have the item predisposed
 	*/
